@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class WheelColliderSync : MonoBehaviour {
+	WheelCollider TyreWheelCollider;
+	public GameObject TyreWheelColliderGameObject;
+	// Use this for initialization
+	public void Start () {
+
+		TyreWheelCollider = (WheelCollider)TyreWheelColliderGameObject.GetComponent(typeof(WheelCollider));
+
+	}
+	
+	// Update is called once per frame
+	public void Update () {
+		// rpm / 60 gives revolutions per second; times 360 gives degrees per second, e.g. 60 rpm
+		// turns 360 degrees in one second.
+		transform.Rotate(TyreWheelCollider.rpm / 60 * 360 * Time.deltaTime, 0, 0) ;
+		// Places the mesh at the full suspension drop below the collider's object.
+		transform.position = TyreWheelColliderGameObject.transform.position - TyreWheelColliderGameObject.transform.up * TyreWheelCollider.suspensionDistance;
+				
+	}
+}
