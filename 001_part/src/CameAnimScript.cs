@@ -70,7 +70,7 @@ public class CameAnimScript : MonoBehaviour
         anim.SetFloat("Back", -1);
 
 
-        if (SelectedRikshawIndex == 0)
+        if (SelectedRikshawIndex == 4)
         {
             PlayerPrefs.SetInt("SelectedBus", 0);
         }

@@ -159,13 +159,13 @@ public class TruckGamePlay : MonoBehaviour
 	/// </summary>
 	public void InitFreeModeRickShaw()
 	{
-		// Only indexes 0 and 1 of RickShaws are destroyed below; i == SelectedBus runs the
-		// selection branch instead.
+		// Group 0 (the rickshaws, which hold AutoArray) is kept whatever SelectedBus is; group 1 is
+		// destroyed below.
 		for(int i = 0; i< 4; i++)
 		{
 			int j = PlayerPrefs.GetInt("SelectedBus");
 			Debug.Log("st is "+j);
-			if(i == j)
+			if(i == 0)
 			{
 				for(int k = 0; k< CarGoArray.Length; k++)
 				{
