@@ -90,9 +90,9 @@ public static partial class Program
 		if (!(subject = Named(words[0])))
 			return false;
 		object argument = null;
-		if (words.Length > 2 && int.TryParse(words[2], out int number))
-			argument = number;
-		else if (words.Length > 2 && !(GameObject)(argument = Named(words[2], false)))
+		if (words.Length > 2)
+			argument = int.TryParse(words[2], out int number) ? number : Named(words[2], false);
+		if (words.Length > 2 && argument == null)
 			return false;
 		subject.SendMessage(words[1], argument);
 		return true;

@@ -111,9 +111,7 @@ namespace UnityEngine
 		/// <summary>Calls a script's method by name, whatever its access; an exception is logged, as Unity does.</summary>
 		internal static object Call(Component c, string name, params object[] args)
 		{
-			var key = (c.GetType(), name);
-			if (!methods.TryGetValue(key, out var m))
-				methods[key] = m = c.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			var m = Method(c, name);
 			if (m == null) return null;
 			try
 			{
@@ -126,8 +124,15 @@ namespace UnityEngine
 			}
 		}
 
-		internal static bool Receives(Component c, string name) => c.GetType().GetMethod(name,
-			BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null;
+		internal static bool Receives(Component c, string name) => Method(c, name) != null;
+
+		static MethodInfo Method(Component c, string name)
+		{
+			var key = (c.GetType(), name);
+			if (!methods.TryGetValue(key, out var m))
+				methods[key] = m = c.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			return m;
+		}
 	}
 
 	public class Object
@@ -380,10 +385,10 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) => values[name] = value;
 	}
 
+	/// <summary>Clips do not play.</summary>
 	public class Animation : Component
 	{
-		public string played;
-		public void Play(string animation) => played = animation;
+		public void Play(string animation) { }
 	}
 
 	public class Rigidbody : Component
