@@ -401,6 +401,13 @@ namespace UnityEngine
 	public class WheelCollider : Collider
 	{
 		public float rpm, suspensionDistance;
+
+		// No ground here, so the wheel hangs at its full suspension drop below the collider's object.
+		public void GetWorldPose(out Vector3 pos, out Quaternion quat)
+		{
+			pos = transform.position - transform.up * suspensionDistance;
+			quat = transform.rotation;
+		}
 	}
 
 	public class Collision

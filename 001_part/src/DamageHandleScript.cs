@@ -63,8 +63,8 @@ public class DamageHandleScript : MonoBehaviour
 
             DamageScreen.gameObject.SetActive(true);
         }
-        // Each hit schedules its own stop, so an earlier hit's call can cut off a later hit's
-        // sounds early.
+        // The latest hit's stop replaces any pending one, so each hit's sounds last a full second.
+        CancelInvoke("StopDamageSound");
         Invoke("StopDamageSound", 1.0f);
 
 

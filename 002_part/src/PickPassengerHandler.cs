@@ -44,8 +44,8 @@ public class PickPassengerHandler : MonoBehaviour {
 			PickCamera.SetActive(true);
 			MainCamera.SetActive(false);
 
-			// Disabling this object stops further trigger callbacks; the Invokes already queued on
-			// this component are not run while it is inactive.
+			// Disabling this object stops further trigger callbacks; Invokes on this component still
+			// run while it is inactive.
 			gameObject.SetActive(false);
 			gController.GameDriveControlls.SetActive(false);
 

@@ -15,8 +15,11 @@ public class WheelColliderSync : MonoBehaviour {
 		// rpm / 60 gives revolutions per second; times 360 gives degrees per second, e.g. 60 rpm
 		// turns 360 degrees in one second.
 		transform.Rotate(TyreWheelCollider.rpm / 60 * 360 * Time.deltaTime, 0, 0) ;
-		// Places the mesh at the full suspension drop below the collider's object.
-		transform.position = TyreWheelColliderGameObject.transform.position - TyreWheelColliderGameObject.transform.up * TyreWheelCollider.suspensionDistance;
+		// Places the mesh where the collider's wheel sits, following the suspension's compression.
+		Vector3 wheelPosition;
+		Quaternion wheelRotation;
+		TyreWheelCollider.GetWorldPose(out wheelPosition, out wheelRotation);
+		transform.position = wheelPosition;
 				
 	}
 }
