@@ -51,7 +51,6 @@ public class CarCamAround : MonoBehaviour {
 		transform.position = Vector3.Lerp(transform.position, desiredPosition,  Time.deltaTime * 10);
 		
 		// Always look at the target
-		Vector3 Dir = target.position ;
-		transform.LookAt (Dir);
+		transform.LookAt (target.position);
 	}
 }

@@ -41,10 +41,10 @@ public class DamageHandleScript : MonoBehaviour
             Debug.Log("Free mod is off");
             if (PlayerPrefs.GetInt("passenger") == 1)
             {
-                int num = PlayerPrefs.GetInt("SelectedTask");
-                Debug.Log(num + "num is");
+                int selectedTask = PlayerPrefs.GetInt("SelectedTask");
+                Debug.Log(selectedTask + "num is");
 
-                if (num == 0 || num == 1)
+                if (selectedTask == 0 || selectedTask == 1)
                 {
                     GirlScreamingSound.gameObject.SetActive(true);
                 }

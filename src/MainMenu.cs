@@ -28,8 +28,7 @@ public class MainMenu : MonoBehaviour {
 		LevelSelection.SetActive (false);
 		Loading.SetActive (false);
 
-		int t = PlayerPrefs.GetInt ("BusTotalCoins");
-		TotalCoins.text = t.ToString ();
+		TotalCoins.text = PlayerPrefs.GetInt ("BusTotalCoins").ToString ();
 	}
 
 	public void FreeClick()
@@ -38,7 +37,7 @@ public class MainMenu : MonoBehaviour {
 		// choice. PlayClick resets it to 0.
 		PlayerPrefs.SetInt ("isfree",1);
 		RickShawSelection.SetActive (true);
-		gameObject.transform.gameObject.SetActive (false);
+		gameObject.SetActive (false);
 		blackOut.SetActive (true);
 	}
 	public void PlayClick()

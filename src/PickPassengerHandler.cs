@@ -24,7 +24,7 @@ public class PickPassengerHandler : MonoBehaviour {
 		Destination.SetActive(false);
 		PickCamera.SetActive(false);
 		parkingStop.SetActive(false);
-		PAnimator = (Animator)Passenger.GetComponent(typeof(Animator));
+		PAnimator = Passenger.GetComponent<Animator>();
 	
 		stopImageObj.transform.localScale = new Vector3(parkingScale,1,1);
 		
@@ -114,7 +114,7 @@ public class PickPassengerHandler : MonoBehaviour {
 		{
 			if(MarkerArr.transform.GetChild(i) && MarkerArr.transform.GetChild(i).gameObject.activeSelf)
 			{
-				GameObject.Destroy((MarkerArr.transform.GetChild(i).gameObject));
+				GameObject.Destroy(MarkerArr.transform.GetChild(i).gameObject);
 			}
 		}
 		Invoke("ResetMapPoint",3);
@@ -138,11 +138,11 @@ public class PickPassengerHandler : MonoBehaviour {
 		gController.SelectedRickShaw.GetComponent<Rigidbody>().useGravity = true;
 		Invoke("ResetHelp",3);
 		gController.BlackOut.SetActive(true);
-		Transform Child = gController.GameDriveControlls.transform;
-		Child.gameObject.SetActive(true);
-		Child.GetChild(0).gameObject.SendMessage("ResetControlls");
-		Child.GetChild(1).gameObject.SendMessage("ResetControlls");
-		Child.GetChild(2).gameObject.SendMessage("ResetControlls");
+		Transform driveControlls = gController.GameDriveControlls.transform;
+		driveControlls.gameObject.SetActive(true);
+		driveControlls.GetChild(0).gameObject.SendMessage("ResetControlls");
+		driveControlls.GetChild(1).gameObject.SendMessage("ResetControlls");
+		driveControlls.GetChild(2).gameObject.SendMessage("ResetControlls");
 	}
 
 	public void ResetHelp()

@@ -96,13 +96,13 @@ public class TaskSelection : MonoBehaviour {
 			MainMenu.gameObject.SetActive (false);
 
 			RickShawSelection.gameObject.SetActive (true);
-			gameObject.transform.gameObject.SetActive (false);
+			gameObject.SetActive (false);
 			BlackOut.gameObject.SetActive (false);
 		} else {
 			PlayerPrefs.SetInt ("RickShawOrCargo",2);
 			Debug.Log ("for Carego");
 			CarGoSelection.gameObject.SetActive (true);
-			gameObject.transform.gameObject.SetActive (false);
+			gameObject.SetActive (false);
 			BlackOut.gameObject.SetActive (false);
 			MainMenu.gameObject.SetActive (false);
 		}

@@ -163,8 +163,7 @@ public class TruckGamePlay : MonoBehaviour
 		// destroyed below.
 		for(int i = 0; i< 4; i++)
 		{
-			int j = PlayerPrefs.GetInt("SelectedBus");
-			Debug.Log("st is "+j);
+			Debug.Log("st is "+PlayerPrefs.GetInt("SelectedBus"));
 			if(i == 0)
 			{
 				for(int k = 0; k< CarGoArray.Length; k++)
@@ -340,9 +339,7 @@ public class TruckGamePlay : MonoBehaviour
 
 		for(int i = 0; i<RickShaws.Length; i++)
 		{
-			int j = SelectedLevelInfo.TampoIndex;
-		
-			if(i == j)
+			if(i == SelectedLevelInfo.TampoIndex)
 			{
 
 				
@@ -503,9 +500,7 @@ public class TruckGamePlay : MonoBehaviour
 		string sLevel = "Star"+LevelNo;
 
 		// Cast to float so the division is not integer division.
-		float t_target = currenttarget;
-		float tM_target = maxtarget;
-		float percent = t_target/tM_target*100;
+		float percent = (float)currenttarget/maxtarget*100;
 		Debug.Log("percent" + percent);
 		int oldScore = PlayerPrefs.GetInt(sLevel);
 		if(!isCargoAuto)
@@ -547,10 +542,8 @@ public class TruckGamePlay : MonoBehaviour
 		PlayerPrefs.SetInt("passenger",0);
 	GameObject.Find("AdInitializer").SendMessage("ShowGameCompleteScreenAddNonStatic");
 		lockFrom = PlayerPrefs.GetInt("lockFrom");
-		int lev = LevelNo;
-
-		Debug.Log("LevelNo "+lev);
-		if(lockFrom<=lev && (lev<9))
+		Debug.Log("LevelNo "+LevelNo);
+		if(lockFrom<=LevelNo && (LevelNo<9))
 		{
 			lockFrom +=1;
 			PlayerPrefs.SetInt("lockFrom",lockFrom);

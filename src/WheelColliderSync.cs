@@ -6,7 +6,7 @@ public class WheelColliderSync : MonoBehaviour {
 	// Use this for initialization
 	public void Start () {
 
-		TyreWheelCollider = (WheelCollider)TyreWheelColliderGameObject.GetComponent(typeof(WheelCollider));
+		TyreWheelCollider = TyreWheelColliderGameObject.GetComponent<WheelCollider>();
 
 	}
 	
