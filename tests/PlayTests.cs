@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class PlayJobs : Session
+public class PlayTests : Session
 {
 	static Transform Of(string name) => Find(name).transform;
 

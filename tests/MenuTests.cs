@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class MenuJobs : Session
+public class MenuTests : Session
 {
 	[Fact]
 	public void MenuOpensWithPanelsHiddenAndTheCoinTotal()
